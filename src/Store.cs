@@ -103,7 +103,7 @@ public class Store : MonoBehaviour
              "com.galvidor.highspeedracer.minipack",
              "com.galvidor.highspeedracer.boosterpack",
              "com.galvidor.highspeedracer.propack",
-             "com.galvidor.highspeedracer.propack",
+             "com.galvidor.highspeedracer.superpack",
              "com.galvidor.highspeedracer.megapack",
              "com.galvidor.highspeedracer.ultrapack",
               "com.galvidor.highspeedracer.hugepack"};
@@ -177,7 +177,7 @@ public class Store : MonoBehaviour
 						PlayerPrefs.SetString (gameEnum.proPack, "true");
 			buyproPack.gameObject.SetActive (false);
 				}	
-		if (purchase.productId == "com.galvidor.highspeedracer.propack") {
+		if (purchase.productId == "com.galvidor.highspeedracer.superpack") {
 			MenuPage.TotalCoins = MenuPage.TotalCoins + 50000;
 						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
 						PlayerPrefs.Save ();
@@ -223,7 +223,7 @@ public class Store : MonoBehaviour
              "com.galvidor.highspeedracer.minipack",
              "com.galvidor.highspeedracer.boosterpack",
              "com.galvidor.highspeedracer.propack",
-             "com.galvidor.highspeedracer.propack",
+             "com.galvidor.highspeedracer.superpack",
              "com.galvidor.highspeedracer.megapack",
              "com.galvidor.highspeedracer.ultrapack",
               "com.galvidor.highspeedracer.hugepack"};
@@ -273,7 +273,7 @@ public class Store : MonoBehaviour
 							PlayerPrefs.SetString (gameEnum.proPack, "true");
 				buyproPack.gameObject.SetActive (false);
 					}	
-			if (purchase.productId == "com.galvidor.highspeedracer.propack") {
+			if (purchase.productId == "com.galvidor.highspeedracer.superpack") {
 				MenuPage.TotalCoins = MenuPage.TotalCoins + 50000;
 							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
 							PlayerPrefs.Save ();
@@ -357,7 +357,7 @@ public class Store : MonoBehaviour
 				}	
 		if (buysuperPack.GetScreenRect().Contains (position)) 
         {
-                GoogleIAB.purchaseProduct("com.galvidor.highspeedracer.propack", "payload that gets stored and returned");
+                GoogleIAB.purchaseProduct("com.galvidor.highspeedracer.superpack", "payload that gets stored and returned");
 
 			onTimeclick = true;
 				}	

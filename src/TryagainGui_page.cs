@@ -63,8 +63,8 @@ public class TryagainGui_page : MonoBehaviour
 
        UpgradeNoww = GUIItils.FindAndFit("upragdebtn");
 
-		AchiGui = GUIUtils.FindAndFit("AchivGui");
-		leadrGui = GUIUtils.FindAndFit("LeadrBoardGUI");
+		AchiGui = GUIItils.FindAndFit("AchivGui");
+		leadrGui = GUIItils.FindAndFit("LeadrBoardGUI");
 
         Invoke("addDelayLCompl", 1.0f);
 

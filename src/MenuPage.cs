@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MenuPage : MonoBehaviour
+{
+    public static float TotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class carControlls : MonoBehaviour
+{
+    public static carControlls mee = null;
+
+    public int levelScore;
+    public int LevelDistance;
+    public int CloseOverTakes;
+
+    void Start ()
+    {
+        mee = this;
+    }
+}
