@@ -50,7 +50,7 @@ public static class Scenes
 
     // the try-again screen at the end of a race with these results; the race is over once
     // camfollow.mee.stopthiscamera is set
-    public static TryagainGui_page OpenTryagain(int coinsEarned, int distance, int overtakes, int minutes, int seconds)
+    public static TryagainGui_page OpenTryagain(int coinsEarned, float distance, int overtakes, int minutes, int seconds)
     {
         UnityLoop.Clear();
         GameObject race = new GameObject("Player");

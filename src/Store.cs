@@ -156,7 +156,7 @@ public class Store : MonoBehaviour
 				}
 		if (purchase.productId == "com.galvidor.highspeedracer.minipack") {
 						MenuPage.TotalCoins = MenuPage.TotalCoins + 5000;
-						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+						PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 						PlayerPrefs.Save ();
 						MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 						PlayerPrefs.SetString (gameEnum.miniPack, "true");
@@ -164,7 +164,7 @@ public class Store : MonoBehaviour
 				}
 		if (purchase.productId == "com.galvidor.highspeedracer.boosterpack") {
 						MenuPage.TotalCoins = MenuPage.TotalCoins + 10000;
-						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+						PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 						PlayerPrefs.Save ();
 						MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 						PlayerPrefs.SetString (gameEnum.boosterPack, "true");
@@ -172,21 +172,21 @@ public class Store : MonoBehaviour
 				}
 		if (purchase.productId == "com.galvidor.highspeedracer.propack") {
 						MenuPage.TotalCoins = MenuPage.TotalCoins + 25000;
-						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+						PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 						PlayerPrefs.Save ();
 						PlayerPrefs.SetString (gameEnum.proPack, "true");
 			buyproPack.gameObject.SetActive (false);
 				}	
 		if (purchase.productId == "com.galvidor.highspeedracer.superpack") {
 			MenuPage.TotalCoins = MenuPage.TotalCoins + 50000;
-						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+						PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 						PlayerPrefs.Save ();
 						PlayerPrefs.SetString (gameEnum.superPack, "true");
 			buysuperPack.gameObject.SetActive (false);
 				}
 		if (purchase.productId == "com.galvidor.highspeedracer.megapack") {
 						MenuPage.TotalCoins = MenuPage.TotalCoins + 75000;
-						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+						PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 						PlayerPrefs.Save ();
 						MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 						PlayerPrefs.SetString (gameEnum.megaPack, "true");
@@ -194,7 +194,7 @@ public class Store : MonoBehaviour
 				}
 		if (purchase.productId == "com.galvidor.highspeedracer.ultrapack") {
 						MenuPage.TotalCoins = MenuPage.TotalCoins + 150000;
-						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+						PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 						PlayerPrefs.Save ();
 						MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 						PlayerPrefs.SetString (gameEnum.ultraPack, "true");
@@ -202,7 +202,7 @@ public class Store : MonoBehaviour
 				}
 		if (purchase.productId == "com.galvidor.highspeedracer.hugepack") {
 						MenuPage.TotalCoins = MenuPage.TotalCoins + 100000;
-						PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+						PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 						PlayerPrefs.Save ();
 						MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 						PlayerPrefs.SetString (gameEnum.hugePack, "true");
@@ -251,7 +251,7 @@ public class Store : MonoBehaviour
             }
 			if (purchase.productId == "com.galvidor.highspeedracer.minipack") {
 							MenuPage.TotalCoins = MenuPage.TotalCoins + 5000;
-							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+							PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 							PlayerPrefs.Save ();
 							MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 							PlayerPrefs.SetString (gameEnum.miniPack, "true");
@@ -259,7 +259,7 @@ public class Store : MonoBehaviour
 					}
 			if (purchase.productId == "com.galvidor.highspeedracer.boosterpack") {
 							MenuPage.TotalCoins = MenuPage.TotalCoins + 10000;
-							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+							PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 							PlayerPrefs.Save ();
 							MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 							PlayerPrefs.SetString (gameEnum.boosterPack, "true");
@@ -267,7 +267,7 @@ public class Store : MonoBehaviour
 					}
 			if (purchase.productId == "com.galvidor.highspeedracer.propack") {
 							MenuPage.TotalCoins = MenuPage.TotalCoins + 25000;
-							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+							PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 							PlayerPrefs.Save ();
 							MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 							PlayerPrefs.SetString (gameEnum.proPack, "true");
@@ -275,7 +275,7 @@ public class Store : MonoBehaviour
 					}	
 			if (purchase.productId == "com.galvidor.highspeedracer.superpack") {
 				MenuPage.TotalCoins = MenuPage.TotalCoins + 50000;
-							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+							PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 							PlayerPrefs.Save ();
 							MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 							PlayerPrefs.SetString (gameEnum.superPack, "true");
@@ -283,7 +283,7 @@ public class Store : MonoBehaviour
 					}
 			if (purchase.productId == "com.galvidor.highspeedracer.megapack") {
 							MenuPage.TotalCoins = MenuPage.TotalCoins + 75000;
-							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+							PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 							PlayerPrefs.Save ();
 							MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 							PlayerPrefs.SetString (gameEnum.megaPack, "true");
@@ -291,7 +291,7 @@ public class Store : MonoBehaviour
 					}
 			if (purchase.productId == "com.galvidor.highspeedracer.ultrapack") {
 							MenuPage.TotalCoins = MenuPage.TotalCoins + 150000;
-							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+							PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 							PlayerPrefs.Save ();
 							MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 							PlayerPrefs.SetString (gameEnum.ultraPack, "true");
@@ -299,7 +299,7 @@ public class Store : MonoBehaviour
 					}
 			if (purchase.productId == "com.galvidor.highspeedracer.hugepack") {
 							MenuPage.TotalCoins = MenuPage.TotalCoins + 100000;
-							PlayerPrefs.SetInt (gameEnum.TotalCoins, int.Parse (MenuPage.TotalCoins.ToString ()));
+							PlayerPrefs.SetInt (gameEnum.TotalCoins, (int) MenuPage.TotalCoins);
 							PlayerPrefs.Save ();
 							MenuPage.TotalCoins = PlayerPrefs.GetInt (gameEnum.TotalCoins);
 							PlayerPrefs.SetString (gameEnum.hugePack, "true");

@@ -181,7 +181,7 @@ public class TryagainGui_page : MonoBehaviour
 
             LevelScore.text = MenuPage.TotalCoins + "";
 
-            PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(MenuPage.TotalCoins.ToString()));
+            PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)MenuPage.TotalCoins);
             PlayerPrefs.Save();
 
             runonce = false;

@@ -5,7 +5,7 @@ public class carControlls : MonoBehaviour
     public static carControlls mee = null;
 
     public int levelScore;
-    public int LevelDistance;
+    public float LevelDistance;
     public int CloseOverTakes;
 
     void Start ()

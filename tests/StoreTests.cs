@@ -83,6 +83,22 @@ public class StoreTests
     }
 
     [Fact]
+    public void ATotalWithAFractionFromARaceIsSavedByTheRaceAndByALaterPurchase()
+    {
+        Scenes.OpenTryagain(0, 0.25f, 0, 0, 0);
+        UnityLoop.Frame();
+        camfollow.mee.stopthiscamera = true;
+        UnityLoop.Frame();
+        Assert.Equal(2.5f, MenuPage.TotalCoins);
+        Assert.Equal(2, PlayerPrefs.GetInt(gameEnum.TotalCoins));
+
+        OpenStore();
+        GoogleIABManager.purchaseSucceeded(new GooglePurchase { productId = product + "minipack" });
+        Assert.Equal(5002, PlayerPrefs.GetInt(gameEnum.TotalCoins));
+        Assert.Equal("true", PlayerPrefs.GetString(gameEnum.miniPack));
+    }
+
+    [Fact]
     public void BackLoadsTheMenu()
     {
         OpenStore();
