@@ -48,7 +48,7 @@ public class TryagainGui_page : MonoBehaviour
         runonce = true;
         fromfail = true;
 
-		fbBtns = GUIItils.FindAndFit("facebooks");
+		fbBtns = GUIUtils.FindAndFit("facebooks");
 
         showupgradefromtry = false;
 
@@ -61,10 +61,10 @@ public class TryagainGui_page : MonoBehaviour
         TryGui.pixelInset = new Rect(0, Screen.height / 150, Screen.width / 15, Screen.width / 15);
         MoreGui.pixelInset = new Rect(0, Screen.height / 200, Screen.width / 15, Screen.width / 15);
 
-       UpgradeNoww = GUIItils.FindAndFit("upragdebtn");
+       UpgradeNoww = GUIUtils.FindAndFit("upragdebtn");
 
-		AchiGui = GUIItils.FindAndFit("AchivGui");
-		leadrGui = GUIItils.FindAndFit("LeadrBoardGUI");
+		AchiGui = GUIUtils.FindAndFit("AchivGui");
+		leadrGui = GUIUtils.FindAndFit("LeadrBoardGUI");
 
         Invoke("addDelayLCompl", 1.0f);
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GUIItils
+public class GUIUtils
 {
     // the screen size the GUI layout was made for
     const float layoutWidth = 800f;
