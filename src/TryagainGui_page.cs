@@ -36,7 +36,7 @@ public class TryagainGui_page : MonoBehaviour
 
     public static bool fromfail;
 
-    private GUITexture UpgradeNoww;
+    private GUITexture UpgradeNow;
 
 
     bool runonce = true;
@@ -61,7 +61,7 @@ public class TryagainGui_page : MonoBehaviour
         TryGui.pixelInset = new Rect(0, Screen.height / 150, Screen.width / 15, Screen.width / 15);
         MoreGui.pixelInset = new Rect(0, Screen.height / 200, Screen.width / 15, Screen.width / 15);
 
-       UpgradeNoww = GUIUtils.FindAndFit("upragdebtn");
+       UpgradeNow = GUIUtils.FindAndFit("upragdebtn");
 
 		AchiGui = GUIUtils.FindAndFit("AchivGui");
 		leadrGui = GUIUtils.FindAndFit("LeadrBoardGUI");
@@ -120,7 +120,7 @@ public class TryagainGui_page : MonoBehaviour
 			Application.LoadLevel("loading");
 			print ("tryMeny");
 				}
-        if(UpgradeNoww.GetScreenRect().Contains(position))
+        if(UpgradeNow.GetScreenRect().Contains(position))
         {
             showupgradefromtry = true;
 			Loading.loadNow = false;
