@@ -173,11 +173,11 @@ public class TryagainGui_page : MonoBehaviour
             TimeBonusText.pixelOffset = new Vector2(Screen.width / 1.8f, Screen.height / 3);
             TimeBonusText.text = "Time Bonus               : " + 10 * (camfollow.displayMinutes * 60 + camfollow.displaySeconds) + " $";
 
-            var a = (carControlls.mee.LevelDistance) * 10f;
-            var b = carControlls.mee.CloseOverTakes * 50f;
-            var c = 10f * ((camfollow.displayMinutes * 60f) + camfollow.displaySeconds);
+            var distanceBonus = carControlls.mee.LevelDistance * 10f;
+            var overtakesBonus = carControlls.mee.CloseOverTakes * 50f;
+            var timeBonus = 10f * ((camfollow.displayMinutes * 60f) + camfollow.displaySeconds);
 
-            MenuPage.TotalCoins = MenuPage.TotalCoins + a + b + c + carControlls.mee.levelScore;
+            MenuPage.TotalCoins = MenuPage.TotalCoins + distanceBonus + overtakesBonus + timeBonus + carControlls.mee.levelScore;
 
             LevelScore.text = MenuPage.TotalCoins + "";
 
