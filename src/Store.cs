@@ -214,7 +214,7 @@ public class Store : MonoBehaviour
 
  
 
-    private void purchaseFailedEvent(string error, int tempParam = 0)
+    private void purchaseFailedEvent(string error, int response = 0)
     {
         onTimeclick = false;
 
